@@ -71,7 +71,7 @@ using System.IO;
 
             foreach (var extenstion in CodeExtensions)
             {
-                mLines.Add(extenstion, 0);
+                mLines[extenstion] = 0;
             }
 
             foreach (string dir in directories)

@@ -50,6 +50,8 @@ using Xunit;
             Write(Path.Combine(dir, "sub", "x.py"), 2);
 
             Assert.Equal("Adding .py to extensions\npy: 2\nTotal: 2\n", Run("-e.py", dir));
+            Write(Path.Combine(dir, "y.h"), 1);
+            Assert.Equal("Adding .h to extensions\nh: 1\nTotal: 1\n", Run("-e.h", dir));
         }
     }
 }
