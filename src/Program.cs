@@ -60,18 +60,18 @@ using System.IO;
             {
                 if (arg.IndexOf("-e") == 0)
                 {
-                    var extention = arg.Substring(2);
-                    Console.WriteLine("Adding " + extention + " to extensions");
-                    CodeExtensions.Add(extention);
+                    var extension = arg.Substring(2);
+                    Console.WriteLine("Adding " + extension + " to extensions");
+                    CodeExtensions.Add(extension);
                     continue;
                 }
 
                 directories.Add(arg);
             }
 
-            foreach (var extenstion in CodeExtensions)
+            foreach (var extension in CodeExtensions)
             {
-                mLines[extenstion] = 0;
+                mLines[extension] = 0;
             }
 
             foreach (string dir in directories)
