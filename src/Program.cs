@@ -80,7 +80,7 @@ using System.IO;
             }
 
             {
-                int totalColumns = 0;
+                int totalLines = 0;
 
                 foreach (var pair in mLines)
                 {
@@ -89,10 +89,10 @@ using System.IO;
                         Console.WriteLine(pair.Key.Substring(1) + ": " + ThousandSeparator(pair.Value));
                     }
 
-                    totalColumns += pair.Value;
+                    totalLines += pair.Value;
                 }
 
-                Console.WriteLine("Total: " + ThousandSeparator(totalColumns));
+                Console.WriteLine("Total: " + ThousandSeparator(totalLines));
             }          
         }
     }
